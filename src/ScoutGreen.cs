@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ScoutGreen : Scout
+{
+	// Use this for initialization
+	void Awake ()
+	{
+
+	}
+	
+}
