@@ -132,13 +132,14 @@ public class RankManager : MonoBehaviour {
             rank.badgesToCompleteIds = eRank.badgesToCompleteIds;
             rank.rewardMarshmallows = eRank.rewardMarshmallows;
             rank.rewardFirewook = eRank.rewardFirewood;
+            rank.scoreMultiplier = eRank.scoreMultiplier;
             registeredRanks.Add(rank);
         }
     }
 
     /// <summary>
-    /// scoreMultiplier is an int that is never copied into Rank here, so the result depends only on
-    /// what Rank holds by default. For example, a multiplier of 2 turns 150 into 300.
+    /// Multiplies the score by the current rank's scoreMultiplier, as set in the inspector. For
+    /// example, a multiplier of 2 turns 150 into 300.
     /// </summary>
     public int BonusScore(int score) {
         return (int)Mathf.Round(score * registeredRanks[currentRank < 0 ? 0 : Instance.currentRank].scoreMultiplier);

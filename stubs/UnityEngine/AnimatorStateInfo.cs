@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.AnimatorStateInfo.
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        public int nameHash;
+        public float normalizedTime;
+    }
+}
