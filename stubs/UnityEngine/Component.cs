@@ -18,7 +18,10 @@ namespace UnityEngine
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
-                if (t.GetComponent<T>() != null) return t.GetComponent<T>();
+            {
+                T found = t.GetComponent<T>();
+                if (found != null) return found;
+            }
             return default(T);
         }
 

@@ -27,6 +27,12 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelf = value;
+            Wake();
+        }
+
+        /// <summary>Calls Awake on each behaviour of the active hierarchy that has not had it yet.</summary>
+        internal void Wake()
+        {
             foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>())
                 Engine.Awake(behaviour);
         }

@@ -17,19 +17,20 @@ namespace UnityEngine
             var copies = new Dictionary<object, object>();
             GameObject clone = Copy((GameObject)original, copies);
             clone.name = original.name + "(Clone)";
+            // MonoBehaviour's own fields (awoken, started) are not copied: the clone gets its own Awake and Start.
             foreach (var pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
                 for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
-                    if (type != typeof(MonoBehaviour))
+                {
+                    if (type == typeof(MonoBehaviour)) continue;
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object value = field.GetValue(pair.Key);
                         field.SetValue(pair.Value, value != null && copies.ContainsKey(value) ? copies[value] : value);
                     }
+                }
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            if (clone.activeInHierarchy)
-                foreach (MonoBehaviour behaviour in clone.GetComponentsInChildren<MonoBehaviour>())
-                    Engine.Awake(behaviour);
+            clone.Wake();
             return clone;
         }
 
