@@ -54,9 +54,9 @@ public class BackgroundLevel : MonoBehaviour
             uv2 = new Vector2(BackgroundHelper.Plane2UV(ver2.x + (start * speed)), BackgroundHelper.Plane2UV(ver2.z));
             uv3 = new Vector2(BackgroundHelper.Plane2UV(ver3.x + (start * speed)), BackgroundHelper.Plane2UV(ver3.z));
 
-            BackgroundHelper.UVNormalizer(uv1);
-            BackgroundHelper.UVNormalizer(uv2);
-            BackgroundHelper.UVNormalizer(uv3);
+            uv1 = BackgroundHelper.UVNormalizer(uv1);
+            uv2 = BackgroundHelper.UVNormalizer(uv2);
+            uv3 = BackgroundHelper.UVNormalizer(uv3);
 
             uvs[triangles[tri]] = uv1;
             uvs[triangles[tri + 1]] = uv2;

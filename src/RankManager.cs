@@ -59,23 +59,23 @@ public class RankManager : MonoBehaviour {
 
     /// <summary>
     /// Subscribed in Start rather than Awake so that the other managers' Instance properties have
-    /// been set.
+    /// been set. While the tutorials are replayed, the rank kept by SaveRank is written instead.
     /// </summary>
     void Start() {
         GameManager.Instance.troop.OnDie += () => {
-            PersistentData.Serialize(currentRank, this);
+            PersistentData.Serialize(currentRank == tutorialRank ? savedRank : currentRank, this);
         };
         BadgeManager.Instance.OnBadgeEarned += () => {
-            PersistentData.Serialize(currentRank, this);
+            PersistentData.Serialize(currentRank == tutorialRank ? savedRank : currentRank, this);
         };
         GuiManager.Instance.CampMenu.OnExitCamp += () => {
-            PersistentData.Serialize(currentRank, this);
+            PersistentData.Serialize(currentRank == tutorialRank ? savedRank : currentRank, this);
         };
         Tutorial.Instance.OnTutorialComplete += (a, b, c) => {
-            PersistentData.Serialize(currentRank, this);
+            PersistentData.Serialize(currentRank == tutorialRank ? savedRank : currentRank, this);
         };
         Shop.Instance.OnPurches += (a) => {
-            PersistentData.Serialize(currentRank, this);
+            PersistentData.Serialize(currentRank == tutorialRank ? savedRank : currentRank, this);
         };
     }
 
@@ -159,11 +159,11 @@ public class RankManager : MonoBehaviour {
                 }
             } else if (tut.tutorialClass == Tutorial.TutorialClass.Pet) {
                 if (tut.OnlyRunOnce) {
-                    tut.OnlyRunOnce = false;
+                    tut.HasRunOnce = false;
                 }
             } else if (tut.tutorialClass == Tutorial.TutorialClass.Collectable) {
                 if (tut.OnlyRunOnce) {
-                    tut.OnlyRunOnce = false;
+                    tut.HasRunOnce = false;
                 }
             }
         }

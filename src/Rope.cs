@@ -6,7 +6,7 @@ public class Rope : Scout
 	// Use this for initialization
 	void Start ()
 	{
-	
+		anim = GetComponentInChildren<Animator>();
 	}
 	
 	// Update is called once per frame

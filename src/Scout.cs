@@ -262,12 +262,13 @@ abstract public class Scout : MonoBehaviour {
 
 	public void BoostSpeedForMoment(float speedBoost, float duration) {
 		this.speedBoost = speedBoost;
+		CancelInvoke("stopBoost");
 		Invoke("stopBoost", duration);
 	}
 
 	/// <summary>
 	/// Set by BoostSpeedForMoment and cleared after its duration. A boost started again resets the
-	/// value, but an earlier stopBoost call that is still pending can end the new boost early.
+	/// value and cancels the earlier pending stopBoost, so it runs for its own full duration.
 	/// </summary>
 	float speedBoost = 0f;
 	void stopBoost() {

@@ -5,7 +5,7 @@ public class SlingShot : Scout
 	// Use this for initialization
 	void Start()
 	{
-
+		anim = GetComponentInChildren<Animator>();
 	}
 	
 	// Update is called once per frame

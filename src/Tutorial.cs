@@ -43,9 +43,9 @@ public class Tutorial : MonoBehaviour
 		protected set;
 	}
 
-	private Timer timer;
+	private Dictionary<TouchManager.SwipeEventHandler, Timer> timers = new Dictionary<TouchManager.SwipeEventHandler, Timer>();
 
-	private bool endTutorialByThread = false;
+	private volatile bool endTutorialByThread = false;
 	public List<Func<bool>> threadFuncList = new List<Func<bool>>();
 
 	public enum TutorialClass
@@ -168,23 +168,27 @@ public class Tutorial : MonoBehaviour
 		transform.position = leadingScout.transform.position + tutorialColliderPos;
 
 		// The timer callback runs on a thread-pool thread, where Unity objects must not be
-		// touched. It only queues work here, and Update runs that work on the main thread.
+		// touched. It only queues work here, under a lock on the list, and Update runs that work
+		// on the main thread.
 		if(endTutorialByThread)
 		{
-			for (int i = 0; i < threadFuncList.Count; ++i)
+			lock (threadFuncList)
 			{
-				// A queued function that returns true is finished and removed. One that returns
-				// false stays and is tried again next frame.
-				if (threadFuncList[i] != null && threadFuncList[i].Invoke())
+				for (int i = 0; i < threadFuncList.Count; ++i)
 				{
-					threadFuncList.RemoveAt(i);
+					// A queued function that returns true is finished and removed. One that returns
+					// false stays and is tried again next frame.
+					if (threadFuncList[i] != null && threadFuncList[i].Invoke())
+					{
+						threadFuncList.RemoveAt(i--);
+					}
 				}
-			}
 
-			// The flag is cleared only once every queued end attempt has succeeded.
-			if (threadFuncList.Count == 0)
-			{
-				endTutorialByThread = false;
+				// The flag is cleared only once every queued end attempt has succeeded.
+				if (threadFuncList.Count == 0)
+				{
+					endTutorialByThread = false;
+				}
 			}
 		}
 	}
@@ -296,14 +300,19 @@ public class Tutorial : MonoBehaviour
 		{
 			// One-shot timer, since the period is Timeout.Infinite. DisplayTime is in seconds and
 			// converted to milliseconds with +0.5 for rounding, so 2.0 s gives 2000 ms.
-			timer = new Timer(new TimerCallback((obj) => {
-				endTutorialByThread = true;
-				threadFuncList.Add(delegate()
+			// Each tutorial keeps its own timer, under its handler, so tutorials that overlap do not
+			// stop each other's timers.
+			timers[handler] = new Timer(new TimerCallback((obj) => {
+				lock (threadFuncList)
 				{
-					// Passes the same handler so a timer-ended tutorial can still unsubscribe its
-					// swipe or tap listeners. No arg is passed, so arg is null.
-					return EndTutorial(def, trigger, handler);
-				});
+					endTutorialByThread = true;
+					threadFuncList.Add(delegate()
+					{
+						// Passes the same handler so a timer-ended tutorial can still unsubscribe its
+						// swipe or tap listeners. No arg is passed, so arg is null.
+						return EndTutorial(def, trigger, handler);
+					});
+				}
 			}), null, Convert.ToInt32((trigger.DisplayTime * 1000) + 0.5f), Timeout.Infinite);	
 		}
 		
@@ -470,11 +479,12 @@ public class Tutorial : MonoBehaviour
 				}
 			}
 			
-			if (trigger.HasDisplayTimer)
+			if (trigger.HasDisplayTimer && timers.ContainsKey(handler))
 			{
-				// Stops the timer so it does not fire and queue another end after the tutorial has
-				// already closed.
-				timer.Change(Timeout.Infinite, Timeout.Infinite);
+				// Stops and releases this tutorial's timer so it does not fire and queue another end
+				// after the tutorial has already closed.
+				timers[handler].Dispose();
+				timers.Remove(handler);
 			}
 			
 			// HasRunOnce is only held in memory here. It reaches storage on the next Serialize

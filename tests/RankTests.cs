@@ -106,12 +106,15 @@ public class RankTests : SceneTest
         List<TutorialDefinition> definitions = Tutorial.Instance.TutorialDefinitions;
         TutorialDefinition campSite = definitions.Find(d => d.tutorialClass == Tutorial.TutorialClass.CampSite);
         TutorialDefinition pet = definitions.Find(d => d.tutorialClass == Tutorial.TutorialClass.Pet);
-        campSite.OnlyRunOnce = campSite.HasRunOnce = pet.OnlyRunOnce = true;
+        campSite.OnlyRunOnce = campSite.HasRunOnce = pet.OnlyRunOnce = pet.HasRunOnce = true;
         ranks.currentRank = 2;
         ranks.SaveRank();
         Assert.Equal(RankManager.tutorialRank, ranks.currentRank);
         Assert.False(campSite.HasRunOnce);
-        Assert.False(pet.OnlyRunOnce);
+        Assert.False(pet.HasRunOnce);
+        Assert.True(pet.OnlyRunOnce);
+        troop.Die();
+        Assert.Equal(2, PersistentData.Deserialize<int>(ranks));
         ranks.ResetRank();
         Assert.Equal(2, ranks.currentRank);
     }

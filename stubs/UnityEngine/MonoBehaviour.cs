@@ -13,6 +13,12 @@ namespace UnityEngine
             Engine.invokes.Add((this, methodName, Time.time + time));
         }
 
+        /// <summary>Drops this script's pending Invokes of the method.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        }
+
         /// <summary>Runs the IEnumerator method to its first yield now, then on from frame to frame.</summary>
         public void StartCoroutine(string methodName)
         {
