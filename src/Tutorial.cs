@@ -479,12 +479,12 @@ public class Tutorial : MonoBehaviour
 				}
 			}
 			
-			if (trigger.HasDisplayTimer && timers.ContainsKey(handler))
+			Timer timer;
+			if (trigger.HasDisplayTimer && timers.Remove(handler, out timer))
 			{
 				// Stops and releases this tutorial's timer so it does not fire and queue another end
 				// after the tutorial has already closed.
-				timers[handler].Dispose();
-				timers.Remove(handler);
+				timer.Dispose();
 			}
 			
 			// HasRunOnce is only held in memory here. It reaches storage on the next Serialize
