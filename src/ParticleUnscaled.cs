@@ -38,7 +38,7 @@ public class ParticleUnscaled : MonoBehaviour {
         }
         // This is refreshed every frame even while not simulating, so the first simulated step
         // covers one frame rather than all the idle time.
-        lastTime = (double)(Time.realtimeSinceStartup);
+        lastTime = Time.realtimeSinceStartup;
     }
 
     public void SimulatePart()
