@@ -8,6 +8,6 @@ public class Rank {
     public int rankId;
     public List<int> badgesToCompleteIds = new List<int>();
     public int rewardMarshmallows;
-    public int rewardFirewook;
+    public int rewardFirewood;
     public int scoreMultiplier;
 }

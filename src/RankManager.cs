@@ -114,7 +114,7 @@ public class RankManager : MonoBehaviour {
             if (currentRank != tutorialRank) {
                 StatisticsManager.Instance.ResetStatisticsMinusFirewoodAndDistance();
                 PlayerWallet.Instance.Marshmallows += registeredRanks[currentRank < 0 ? 0 : Instance.currentRank].rewardMarshmallows;
-                PlayerWallet.Instance.PersistentLogs += registeredRanks[currentRank < 0 ? 0 : Instance.currentRank].rewardFirewook;
+                PlayerWallet.Instance.PersistentLogs += registeredRanks[currentRank < 0 ? 0 : Instance.currentRank].rewardFirewood;
             }
             // Rewards come from the rank being left, before the increment.
             currentRank += 1;
@@ -131,7 +131,7 @@ public class RankManager : MonoBehaviour {
             // both.
             rank.badgesToCompleteIds = eRank.badgesToCompleteIds;
             rank.rewardMarshmallows = eRank.rewardMarshmallows;
-            rank.rewardFirewook = eRank.rewardFirewood;
+            rank.rewardFirewood = eRank.rewardFirewood;
             rank.scoreMultiplier = eRank.scoreMultiplier;
             registeredRanks.Add(rank);
         }
